@@ -42,10 +42,7 @@ public class TR : MonoBehaviour {
 				a++;
 			}
 	}
-	/// <summary>
-	/// Unity does not call a method named UpDate, so this key handling is never run by the engine.
-	/// </summary>
-	void UpDate ()
+	void Update ()
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (a == 1) {
