@@ -51,7 +51,6 @@ public class Phone
 		dialCanvas = Make("DialCanvas", 0, 0, 0, false);
 		number = Make("TextNumber", 0, 0, 0).AddComponent<Text>();
 		settingsButton = Make("Settings", 0, 0, 0);
-		settingsButton.AddComponent<Button>();
 		cameraToggle = Make("CameraToggle", 0, 0, 0).AddComponent<Toggle>();
 		dialToggle = Make("DialToggle", 0, 0, 0).AddComponent<Toggle>();
 
@@ -83,8 +82,8 @@ public class Phone
 		Add<SettingScrollbar>(bar).text = soundText;
 
 		// The rating panel: blank placeholder sprites for the empty and the full star.
-		empty = new Sprite { name = "empty" };
-		full = new Sprite { name = "full" };
+		empty = new Sprite();
+		full = new Sprite();
 		var stars = new Button[5];
 		for (int n = 0; n < 5; n++)
 		{

@@ -193,8 +193,5 @@ namespace UnityEngine
 		public void Play() { Console.WriteLine($"play {name} (volume {volume})"); }
 	}
 
-	public class Sprite
-	{
-		public string name;
-	}
+	public class Sprite { }
 }
