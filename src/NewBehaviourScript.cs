@@ -114,9 +114,9 @@ public class NewBehaviourScript : MonoBehaviour {
 
 	void VrashenieRuletki(Touch t) 
 	{
-		// While the touch is on "Capsule" and the dial sits over 1 degree from rest, the digit is
-		// entered; for "0" only while the angle is under 145.
-		if (hit.collider.name == "Capsule") {
+		// While a digit is held, the touch is on "Capsule" and the dial sits over 1 degree from rest,
+		// the digit is entered; for "0" only while the angle is under 145.
+		if (hit.collider.name == "Capsule" && g != null) {
 			if (transform.eulerAngles.y > vec1.y + 1 || transform.eulerAngles.y < vec1.y - 1) {
 				if (g.name == "0" && transform.eulerAngles.y < 145) {
 					Itog (2);
@@ -145,7 +145,9 @@ public class NewBehaviourScript : MonoBehaviour {
 				transform.eulerAngles = new Vector3 (aq.x, aq.y + y - zz, aq.z);
 			}
 			coor = aq.y + y - zz;
-			Sounds (coor);
+			if (g != null) {
+				Sounds (coor);
+			}
 			Ygol += y - zz;
 		}
 		dx2 = t.position.x - Screen.width / 2f;

@@ -52,6 +52,11 @@ public class JobTests
 
 		Run("touch 240 400", "release");
 		Assert.Equal("50", phone.number.text);
+
+		// A finger put on the finger stop, holding no digit, and dragged a little clockwise.
+		Run("touch Capsule", "touch 291.3 259", "touch 291.3 259", "release");
+		Assert.Equal("50", phone.number.text);
+		Assert.DoesNotContain("Exception", output.ToString());
 	}
 
 	[Fact]
