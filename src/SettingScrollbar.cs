@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Sound on/off switch; the scrollbar snaps to 0 for on and 1 for off, saved in "Sound" as "On" or
 /// "Off".
 /// </summary>
-public class SettingScrollbar : MonoBehaviour, IDragHandler, IEventSystemHandler, IPointerUpHandler
+public class SettingScrollbar : MonoBehaviour, IDragHandler, IPointerUpHandler
 {
 	public GameObject Sound;		//Третий звук, проигрывается при отпускании скролла.
 	public Text text;				//Объект Text(Информационный текст для вывода текущего типа звука). On\Off
