@@ -140,7 +140,7 @@ public class NewBehaviourScript : MonoBehaviour {
 			// Atan2(dx, dy) measures the angle from screen up, clockwise, in radians; the next
 			// line turns it into degrees.
 			float x = Mathf.Atan2(dx, dy);
-			float y = 360 * x / (2 * Mathf.PI);
+			float y = x * Mathf.Rad2Deg;
 			if (aq.y+y-zz > vec1.y || aq.y+y-zz < 140) {
 				transform.eulerAngles = new Vector3 (aq.x, aq.y + y - zz, aq.z);
 			}
@@ -153,7 +153,7 @@ public class NewBehaviourScript : MonoBehaviour {
 		dx2 = t.position.x - Screen.width / 2f;
 		dy2 = t.position.y - Screen.height / 2f;
 		z = Mathf.Atan2 (dx2, dy2);
-		zz = 360 * z / (2 * Mathf.PI);
+		zz = z * Mathf.Rad2Deg;
 	}
 
 	void RuletkaNachalo()
